@@ -1,0 +1,23 @@
+using Excel = Microsoft.Office.Interop.Excel;
+using System.Data.SqlClient;
+using System.Windows.Forms;
+
+#pragma warning disable CS0168
+#pragma warning disable CS0219
+
+public enum GModu
+{
+    Yüzde,
+    Metin
+}
+
+/// <summary>
+/// Values start at 1, so a zero cast to Hizala matches no member.
+/// </summary>
+public enum Hizala
+{
+    Sola = 1,
+    Sağa = 2,
+    Ortaya = 3,
+    IkiYana = 4
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+
+#pragma warning disable CS0168
+
+class HesapNoAlma : Panel
+{
+    public int HsNo { get; set; }
+
+    Label L = new Label();
+    public TextBox T = new TextBox();
+
+    public event EventHandler Eklendi;
+
+    protected override void OnHandleCreated(EventArgs e)
+    {
+        BorderStyle = BorderStyle.FixedSingle;
+
+        L.Top = 5;
+        L.Text = "Eklenecek Hesap No";
+        L.AutoSize = true;
+        L.Parent = this;
+
+        T.Width = 25;
+        // Three digits cap HsNo at 999.
+        T.MaxLength = 3;
+        // Placed after Label sizing so the box starts at the label's right edge.
+        T.Location = new Point(L.Right, 2);
+        T.Parent = this;
+        T.BringToFront();
+
+        T.KeyPress += T_KeyPress;
+    }
+
+    private void T_KeyPress(object sender, KeyPressEventArgs e)
+    {
+        // Only digits and control keys reach the box, so a nonempty Text parses as an int.
+        e.Handled =!( char.IsDigit(e.KeyChar) | char.IsControl(e.KeyChar));
+
+        // Enter (13) and Escape (27) both commit; an empty box leaves HsNo at its previous value.
+        if(e.KeyChar == 13 | e.KeyChar == 27)
+        {
+            if (T.Text != "")
+                HsNo = Convert.ToInt32(T.Text);
+
+            e.Handled = true;
+            Eklendi?.Invoke(this, null);
+            Visible = false;
+        }
+
+    }
+}
