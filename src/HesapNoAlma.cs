@@ -30,6 +30,8 @@ class HesapNoAlma : Panel
         T.Parent = this;
         T.BringToFront();
 
+        // Mono recreates the handle when BorderStyle changes, so this runs more than once: subscribe once.
+        T.KeyPress -= T_KeyPress;
         T.KeyPress += T_KeyPress;
     }
 
