@@ -175,6 +175,8 @@ namespace Thp
                     }
                     Ağaç.SelectedNode = GrupDali.Nodes[d];
                     TAd.Focus();
+                    // The name after the number is selected, so that what the user types replaces it.
+                    TAd.Select(4, TAd.TextLength - 4);
                     return;
                 }
             }

@@ -100,6 +100,7 @@ public class FrmThpTests : IDisposable
         Assert.Empty(HesapGir("105"));
         Assert.Equal(new[] { "100 KASA", "101 ALINAN ÇEKLER", "102 BANKALAR", "103 VERİLEN ÇEKLER VE ÖDEME EMİRLERİ (-)", "105 Yeni Hesap", "108 DİĞER HAZIR DEĞERLER" }, Adlar(Grup));
         Assert.Equal("105 Yeni Hesap", Ağaç.SelectedNode.Text);
+        Assert.Equal("Yeni Hesap", ((TextBox)Bul("Ad")).SelectedText);
 
         HesapGir("100");
         Assert.Equal(6, Grup.Nodes.Count);
