@@ -9,7 +9,7 @@ using Xunit;
 
 public class FrmThpTests : IDisposable
 {
-        readonly FrmThp F;
+    readonly FrmThp F;
     readonly TreeView Ağaç;
 
     // As Main opens it in a new process: the exported plan, nothing read yet.

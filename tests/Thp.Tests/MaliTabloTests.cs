@@ -54,7 +54,8 @@ public class MaliTabloTests
         Assert.Equal("591 DÖNEM NET ZARARI (-)", b[b.Length - 2]);
         Assert.Equal("PASİF TOPLAMI...", b[b.Length - 1]);
         Assert.DoesNotContain(b, x => x.StartsWith("6"));
-        Assert.Equal("9 NAZIM HESAPLAR", MaliTablo.BilançoHesapAdlari(true)[MaliTablo.BilançoHesapAdlari(true).Length - 1]);
+        string[] Hepsi = MaliTablo.BilançoHesapAdlari(true);
+        Assert.Equal("9 NAZIM HESAPLAR", Hepsi[Hepsi.Length - 1]);
 
         Assert.Equal("60 BRÜT SATIŞLAR", MaliTablo.GtHesapAdlari()[0]);
         Assert.Equal("100 KASA", MaliTablo.HesapAdiÖğren(100));
