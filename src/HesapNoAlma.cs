@@ -37,14 +37,14 @@ class HesapNoAlma : Panel
 
     private void T_KeyPress(object sender, KeyPressEventArgs e)
     {
-        // Only digits and control keys reach the box, so a nonempty Text parses as an int.
+        // Only digits and control keys are typed into the box; pasted text can still be no number.
         e.Handled =!( char.IsDigit(e.KeyChar) | char.IsControl(e.KeyChar));
 
-        // Enter (13) and Escape (27) both commit; an empty box leaves HsNo at its previous value.
+        // Enter (13) and Escape (27) both commit; a box that holds no number leaves HsNo at its previous value.
         if(e.KeyChar == 13 | e.KeyChar == 27)
         {
-            if (T.Text != "")
-                HsNo = Convert.ToInt32(T.Text);
+            if (int.TryParse(T.Text, out int No))
+                HsNo = No;
 
             e.Handled = true;
             Eklendi?.Invoke(this, null);

@@ -106,7 +106,7 @@ public class THP
         if (AnaGrup == null) return null;
         int Uzunluk = Hs.IndexOf(" ");
         string[] x = new string[6];
-        if (Uzunluk == 3) x = new string[10];
+        if (Uzunluk != 1 && Uzunluk != 2) x = new string[10];
         for (int i = 0; i < AnaGrup.Length; i++)
         {
             if (AnaGrup[i].Ad.Substring(0, 1) == Hs.Substring(0, 1))

@@ -16,8 +16,8 @@ public class TypeOnlyBinder : SerializationBinder
                 throw new SerializationException("Beklenmeyen tür: " + typeName);
             return t;
         }
-        // Otherwise, bind it using the default technique
-        return defaultBinder.BindToType(assemblyName, typeName);
+        // Otherwise, bind it using the default technique: a new formatter has no binder, and null lets it bind the type itself.
+        return defaultBinder?.BindToType(assemblyName, typeName);
     }
     private static bool ProgramTürü(Type t)
     {
@@ -25,11 +25,11 @@ public class TypeOnlyBinder : SerializationBinder
         return t.Assembly == typeof(TypeOnlyBinder).Assembly;
     }
     // Bind a type to an assembly
-    // We only need to bind the type name
-    // and we'll bind it to assembly name "NA".
+    // We only need to bind the type name of this program's types
+    // and we'll bind it to assembly name "NA"; null leaves other types in their own assembly.
     public override void BindToName(Type serializedType, out string assemblyName, out string typeName)
     {
-        assemblyName = "NA";
+        assemblyName = ProgramTürü(serializedType) ? "NA" : null;
         typeName = serializedType.FullName;
     }
     // Singleton instance

@@ -152,7 +152,7 @@ namespace Thp
         // The account goes into the group whose code is HsNo / 10, in number order.
         private void HesapNo_Eklendi(object sender, EventArgs e)
         {
-            if (HesapNo.T.Text == "") return;
+            if (!int.TryParse(HesapNo.T.Text, out _)) return;
             int No = HesapNo.HsNo;
             for (int i = 0; i < THP.AnaGrup.Length; i++)
             {

@@ -77,6 +77,14 @@ public class FrmThpTests : IDisposable
         Ağaç.SelectedNode = Ağaç.Nodes[0];
         Assert.Equal("1 DÖNEN VARLIKLAR", Bul("Ad").Text);
         Assert.False(Bul("Işleyiş").Visible);
+
+        // A name without a space after its number is still an account.
+        Ağaç.SelectedNode = Ağaç.Nodes[0].Nodes[0].Nodes[2];
+        Bul("Ad").Text = "102BANKALAR";
+        Ağaç.SelectedNode = Ağaç.Nodes[0];
+        Ağaç.SelectedNode = Ağaç.Nodes[0].Nodes[0].Nodes[2];
+        Assert.Equal("102BANKALAR", Bul("Ad").Text);
+        Assert.Equal("Bankaya yatan para borç yazılır.", Bul("Işleyiş").Text);
     }
 
     [Fact]
@@ -116,11 +124,13 @@ public class FrmThpTests : IDisposable
     }
 
     [Fact]
-    public void HesapEkle_GrubuYoksaVeKutuBossaEklemez()
+    public void HesapEkle_GrubuYoksaVeNoGecersizseEklemez()
     {
         int Sayi = THP.AnaGrup[0].Grup.Sum(g => g.Hesap.Length);
         Assert.Equal(new[] { "Hesap Ekle" }, HesapGir("140"));
         Assert.Empty(HesapGir(""));
+        // Pasted text passes the key filter.
+        Assert.Empty(HesapGir("1a"));
         Assert.Equal(Sayi, THP.AnaGrup[0].Grup.Sum(g => g.Hesap.Length));
         Assert.Equal(Sayi, Ağaç.Nodes[0].Nodes.Cast<TreeNode>().Sum(g => g.Nodes.Count));
     }

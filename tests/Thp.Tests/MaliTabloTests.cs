@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
 
@@ -65,9 +68,28 @@ public class MaliTabloTests
     }
 
     [Fact]
-    public void TypeOnlyBinder_BaskaDerlemeninTurunuReddeder()
+    public void TypeOnlyBinder_BaskaDerlemeninTurunuReddeder_GercekAdlaYazilaniOkur()
     {
         SerializationException e = Assert.Throws<SerializationException>(() => TypeOnlyBinder.Default.BindToType("NA", "System.Collections.ArrayList"));
         Assert.StartsWith("Beklenmeyen tür", e.Message);
+
+        // A plan written without the binder names its assembly; framework types written with it are read back.
+        THP.AnaGrup_[] Plan = { new THP.AnaGrup_ { Ad = "1 DÖNEN VARLIKLAR" } };
+        Assert.Equal("1 DÖNEN VARLIKLAR", ((THP.AnaGrup_[])YazOku(Plan, null))[0].Ad);
+        List<string> Liste = new List<string> { "100 KASA" };
+        Assert.Equal(Liste, (List<string>)YazOku(Liste, TypeOnlyBinder.Default));
+    }
+
+    static object YazOku(object o, SerializationBinder Yazan)
+    {
+        using (MemoryStream ms = new MemoryStream())
+        {
+            BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = Yazan;
+            bf.Serialize(ms, o);
+            ms.Position = 0;
+            bf.Binder = TypeOnlyBinder.Default;
+            return bf.Deserialize(ms);
+        }
     }
 }
