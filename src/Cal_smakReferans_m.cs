@@ -2,9 +2,6 @@ using Excel = Microsoft.Office.Interop.Excel;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 
-#pragma warning disable CS0168
-#pragma warning disable CS0219
-
 public enum GModu
 {
     Yüzde,

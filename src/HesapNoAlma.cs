@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-#pragma warning disable CS0168
-
 class HesapNoAlma : Panel
 {
     public int HsNo { get; set; }
