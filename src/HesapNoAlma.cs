@@ -38,8 +38,8 @@ class HesapNoAlma : Panel
         // Only digits and control keys are typed into the box; pasted text can still be no number.
         e.Handled =!( char.IsDigit(e.KeyChar) | char.IsControl(e.KeyChar));
 
-        // Enter (13) and Escape (27) both commit; a box that holds no number leaves HsNo at its previous value.
-        if(e.KeyChar == 13 | e.KeyChar == 27)
+        // Enter and Escape both commit; a box that holds no number leaves HsNo at its previous value.
+        if(e.KeyChar == (char)Keys.Enter | e.KeyChar == (char)Keys.Escape)
         {
             if (int.TryParse(T.Text, out int No))
                 HsNo = No;
