@@ -65,7 +65,6 @@ class MaliTablo
     }
     public static DateTime TarihÖğren(ComboBox CmbÇeyrek, ComboBox CmbYil)
     {
-        DateTime d;
         int Ay;
         int Gün;
         switch (CmbÇeyrek.SelectedIndex)
@@ -75,8 +74,7 @@ class MaliTablo
             case 2: Ay = 6; Gün = 30; break;
             default: Ay = 3; Gün = 31; break;
         }
-        d = new DateTime(Genel.SayiDeğeri(CmbYil.Text), Ay, Gün);
-        return d;
+        return new DateTime(Genel.SayiDeğeri(CmbYil.Text), Ay, Gün);
     }
     public static int KolonSayi(bool EnflasyonDüzeltmesi = false)
     {
@@ -87,9 +85,7 @@ class MaliTablo
     public static int KolonNoÖğren(DateTime Tarih)
     {
         int q = Tarih.Month / 3 - 1;
-        int k;
-        k = (Tarih.Year - 2020) * 4 + q;
-        return k;
+        return (Tarih.Year - 2020) * 4 + q;
     }
     public static int KolonÖğren(ComboBox CmbÇeyrek, ComboBox CmbYil, bool EnflasyonDüzeltmesi = false)
     {

@@ -129,7 +129,7 @@ class PrgA
         WebClient wc = new WebClient();
         try
         {
-            byte[] katar = wc.DownloadData(Dradeto_Adres.Url + Dosya);
+            wc.DownloadData(Dradeto_Adres.Url + Dosya);
         }
         catch (Exception)
         {
