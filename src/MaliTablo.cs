@@ -24,14 +24,14 @@ class MaliTablo
             Hsp[i].Eksi = 1;
         }
 
-        string[] ay = new string[] { "103", "119", "122", "124", "129", "137", "139", "158", "199", "222", "224", "229"
+        string[] EksiHesaplar = new string[] { "103", "119", "122", "124", "129", "137", "139", "158", "199", "222", "224", "229"
         , "237", "239", "241", "243", "244", "246", "247", "249", "257", "268", "278", "298", "299", "302", "308", "322", "337", "371"
         , "402", "408", "422", "437", "501", "503", "580", "591" };
-        for (int i = 0; i < ay.Length; i++)
+        for (int i = 0; i < EksiHesaplar.Length; i++)
         {
             for (int k = 0; k < Hsp.Length; k++)
             {
-                if (Hsp[k].Hs == ay[i])
+                if (Hsp[k].Hs == EksiHesaplar[i])
                 {
                     Hsp[k].Eksi = -1; break;
                 }
@@ -48,14 +48,14 @@ class MaliTablo
             Hsp[i].Rakam = new double[KolonAdet];
             Hsp[i].Eksi = 1;
         }
-        string[] ay = new string[] { "610", "611", "612", "620", "621", "622", "623", "630", "631", "632"
+        string[] EksiHesaplar = new string[] { "610", "611", "612", "620", "621", "622", "623", "630", "631", "632"
         , "653", "654", "655", "656", "657", "659", "660", "661"
         , "680", "681", "689", "691" };
-        for (int i = 0; i < ay.Length; i++)
+        for (int i = 0; i < EksiHesaplar.Length; i++)
         {
             for (int k = 0; k < Hsp.Length; k++)
             {
-                if (Hsp[k].Hs == ay[i])
+                if (Hsp[k].Hs == EksiHesaplar[i])
                 {
                     Hsp[k].Eksi = -1; break;
                 }
